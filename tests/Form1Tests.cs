@@ -83,9 +83,10 @@ namespace VCATest.Tests {
 			this.Field<Button>(this.form, button).PerformClick();
 		}
 
-		private static void Pump(int ms)
+		// Runs the message loop for ms, or until done says so.
+		private static void Pump(int ms, Func<bool> done = null)
 		{
-			for (DateTime end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end; Thread.Sleep(10)) Application.DoEvents();
+			for (DateTime end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end && (done == null || !done()); Thread.Sleep(10)) Application.DoEvents();
 		}
 
 		// Clicks the button and gives the text of the message box that it shows, closing the box.
@@ -150,7 +151,7 @@ namespace VCATest.Tests {
 			this.Field<CheckBox>(this.form, "chkIFrame").Checked = true;
 			this.Field<ComboBox>(this.form, "cmbDecoder").SelectedIndex = 1;
 			this.Click("btnStart");
-			Pump(300);
+			Pump(3000, () => ShowsPicture(this.Viewer));
 			Assert.True(this.Field<bool>(this.form, "mIsViewing"));
 			Assert.True(ShowsPicture(this.Viewer));
 			Assert.Equal(new object[] { this.camera.Url, 2, 0x10000003, 1, 1, 1, "{04FE9017-F873-410E-871E-AB91661A4EF7}" },
@@ -228,7 +229,7 @@ namespace VCATest.Tests {
 			string jpg = @"c:\temp\VDCTest.jpg";
 			File.Delete(jpg);
 			this.Click("btnStart");
-			Pump(300);
+			Pump(3000, () => ShowsPicture(this.Viewer));
 			this.Click("btnShot");
 			using (Image shot = Image.FromFile(jpg)) {
 				Assert.Equal(new Size(320, 240), shot.Size);
@@ -288,8 +289,8 @@ namespace VCATest.Tests {
 		public void AlarmAndMotionEventsCountUp()
 		{
 			this.Click("btnStart");
-			foreach (string code in new string[] { "1", "1", "2", "3" }) this.camera.Send("event?code=" + code);
-			Pump(800);
+			foreach (string code in new string[] { "3", "1", "1", "2" }) this.camera.Send("event?code=" + code);
+			Pump(5000, () => this.Field<TextBox>(this.form, "textMotion").Text != "0");
 			Assert.Equal("2", this.Field<TextBox>(this.form, "textGio").Text);
 			Assert.Equal("1", this.Field<TextBox>(this.form, "textMotion").Text);
 		}
@@ -351,9 +352,9 @@ namespace VCATest.Tests {
 			this.Text("textNewWidth", "200");
 			this.Text("textNewHeight", "150");
 			this.Click("btnNew");
-			Pump(300);
 			VCAForm second = Application.OpenForms.OfType<VCAForm>().Single();
 			AxViewerCtrlActiveX viewer = this.Field<AxViewerCtrlActiveX>(second, "axViewerCtrlActiveX1");
+			Pump(3000, () => ShowsPicture(viewer));
 			Assert.Equal(new object[] { new Size(200, 150), this.camera.Url, 1, 0x10000005 }, new object[] { viewer.Size, viewer.LiveURL, viewer.CHID, viewer.UIMode });
 			Assert.True(ShowsPicture(viewer));
 			second.Close();
