@@ -56,7 +56,7 @@ namespace AxVIEWERCTRLAXLib {
 		public string Decoder { get; set; }
 
 		private Timer receiver = new Timer();
-		private bool started, receiving, viewing;
+		private bool started, viewing;
 		private int frameCount;
 		private Bitmap frame;
 		private Stream record;
@@ -114,9 +114,8 @@ namespace AxVIEWERCTRLAXLib {
 		public void StartReceiver()
 		{
 			string answer;
-			this.receiving = this.started && this.request("live?ch=" + this.CHID, out answer) == 200;
-			this.receiver.Enabled = this.receiving;
-			if (this.receiving && this.statusReader == null) {
+			this.receiver.Enabled = this.started && this.request("live?ch=" + this.CHID, out answer) == 200;
+			if (this.receiver.Enabled && this.statusReader == null) {
 				this.statusReader = new Thread(this.readStatus);
 				this.statusReader.IsBackground = true;
 				this.statusReader.Start();
@@ -183,7 +182,7 @@ namespace AxVIEWERCTRLAXLib {
 
 		public int ViewStart()
 		{
-			this.viewing = this.receiving;
+			this.viewing = this.receiver.Enabled;
 			this.Invalidate();
 			return this.viewing ? 1 : 0;
 		}
@@ -196,7 +195,6 @@ namespace AxVIEWERCTRLAXLib {
 
 		public void StopReceiver()
 		{
-			this.receiving = false;
 			this.receiver.Enabled = false;
 			this.statusReader = null;
 		}
@@ -207,6 +205,7 @@ namespace AxVIEWERCTRLAXLib {
 			this.StopReceiver();
 			this.RecordAviStop();
 			this.started = false;
+			if (this.frame != null) this.frame.Dispose();
 			this.frame = null;
 		}
 
