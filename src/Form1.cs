@@ -954,6 +954,7 @@ namespace VCATest {
 			this.axViewerCtrlActiveX1.ViewStop();
 			this.axViewerCtrlActiveX1.StopReceiver();
 			this.axViewerCtrlActiveX1.Stop();
+			this.mIsViewing = false;
 		}
 
 		private void btnRecord_Click(object sender, System.EventArgs e) {

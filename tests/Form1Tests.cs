@@ -221,6 +221,12 @@ namespace VCATest.Tests {
 			Pump(200);
 			Assert.True(JpegCount(avi) >= 2);
 			Assert.True(ShowsPicture(this.Viewer));
+
+			this.Click("btnStop");
+			this.Click("btnRecord");
+			Pump(500);
+			this.Click("btnRecordStop");
+			Assert.True(JpegCount(avi) >= 2);
 		}
 
 		[Fact]
