@@ -154,13 +154,12 @@ namespace VCATest {
 
 		private void axViewerCtrlActiveX1_OnStatusChange(object sender, AxVIEWERCTRLAXLib._IViewerCtrlActiveXEvents_OnStatusChangeEvent e)
 		{
-			// statusCode 1 and 2 are the values of SC_GIO_ON and SC_MOTION_ON. Any other code is
-			// ignored, and the counters only ever go up.
-			if (e.statusCode == 1) {
+			// Codes other than SC_GIO_ON and SC_MOTION_ON are ignored, and the counters only ever go up.
+			if (e.statusCode == SC_GIO_ON) {
 				this.alarmCount++;
 				textGio.Text = this.alarmCount.ToString();
 			}
-			if (e.statusCode == 2) {
+			if (e.statusCode == SC_MOTION_ON) {
 				this.motionCount++;
 				textMotion.Text = this.motionCount.ToString();
 			}
