@@ -896,8 +896,8 @@ namespace VCATest {
 		/// These are the comboUIMode item indexes: Normal, Motion and Mask.
 		/// </summary>
 		const int UIMODE_NORMAL   = 0;
-		const int UIMODE_MOTION_0 = 1;
-		const int UIMODE_MOTION_1 = 2;
+		const int UIMODE_MOTION   = 1;
+		const int UIMODE_MASK     = 2;
 
 		private void btnStart_Click(object sender, System.EventArgs e) {
 			this.axViewerCtrlActiveX1.LiveURL = this.textUrl.Text;
@@ -913,10 +913,10 @@ namespace VCATest {
 			switch(this.comboUIMode.SelectedIndex) {
 				case UIMODE_NORMAL:
 					break;
-				case UIMODE_MOTION_0:
+				case UIMODE_MOTION:
 					cis |= 0x00000003;
 					break;
-				case UIMODE_MOTION_1:
+				case UIMODE_MASK:
 					cis |= 0x00000005;
 					break;
 			}
