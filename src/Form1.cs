@@ -909,18 +909,18 @@ namespace VCATest {
 			// The base flag 0x10000000 is always set, and the mode bits are ORed onto it. For
 			// example, "Motion" (index 1) gives 0x10000003 and "Mask" (index 2) gives 0x10000005.
 			// Any other index, including -1 when nothing is selected, leaves only the base flag.
-			int cis = 0x10000000;
+			int uiModeFlags = 0x10000000;
 			switch(this.comboUIMode.SelectedIndex) {
 				case UIMODE_NORMAL:
 					break;
 				case UIMODE_MOTION:
-					cis |= 0x00000003;
+					uiModeFlags |= 0x00000003;
 					break;
 				case UIMODE_MASK:
-					cis |= 0x00000005;
+					uiModeFlags |= 0x00000005;
 					break;
 			}
-			this.axViewerCtrlActiveX1.UIMode = cis;
+			this.axViewerCtrlActiveX1.UIMode = uiModeFlags;
 			this.axViewerCtrlActiveX1.MediaUsername = this.textUser.Text;
 			this.axViewerCtrlActiveX1.MediaPassword = this.textPass.Text;
 			try {

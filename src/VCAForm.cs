@@ -66,10 +66,10 @@ namespace VCATest {
 			this.axViewerCtrlActiveX1.CHID = ch;
 			// The Mode index gives the flags as in Form1.btnStart_Click: the base flag 0x10000000, with
 			// 0x00000003 ORed on for "Motion" (1) and 0x00000005 for "Mask" (2).
-			int cis = 0x10000000;
-			if (uiMode == 1) cis |= 0x00000003;
-			if (uiMode == 2) cis |= 0x00000005;
-			this.axViewerCtrlActiveX1.UIMode = cis;
+			int uiModeFlags = 0x10000000;
+			if (uiMode == 1) uiModeFlags |= 0x00000003;
+			if (uiMode == 2) uiModeFlags |= 0x00000005;
+			this.axViewerCtrlActiveX1.UIMode = uiModeFlags;
 			this.axViewerCtrlActiveX1.MediaUsername = user;
 			this.axViewerCtrlActiveX1.MediaPassword = pass;
 			this.axViewerCtrlActiveX1.NetworkTimeout = timeout;
